@@ -23,6 +23,7 @@ namespace RunExperimentDLLfromMatlab
 
             if (status == "Success")
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(@"C:\1\2.txt"));
                 using (StreamWriter outputFile = new StreamWriter(@"C:\1\2.txt", true))
                 {
                     outputFile.WriteLine(status);

@@ -44,7 +44,6 @@ namespace RunExperimentDLLfromMatlab
         {
             string folder = Prepare(true, "");
             File.WriteAllText("SimioLink.txt", string.Empty);
-            Directory.CreateDirectory("C:/1");
             new RunSimio().Async(Path.Combine(folder, "Project.spfx"), "5,6");
             string output = "";
             for (int i = 0; i < 100 && !output.Contains(Environment.NewLine); i++)
